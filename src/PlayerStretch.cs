@@ -116,9 +116,9 @@ public class PlayerStretch : MonoBehaviour {
 
     void Stretch () 
 	{
-        // Position uses sin(t*pi/4), reaching about 0.71 of the way at t=1, while scale uses
-        // sin(t*pi/2) peaking at 1; the lock step below snaps both.
-        float lerpVal = tween * Mathf.PI / 2; // lerp based on f(x) = sin(x)
+        // Position uses sin(t*pi/2), easing onto the target at t=1, while scale uses sin(t*pi),
+        // rising and falling back; both end where the lock step below sets them.
+        float lerpVal = tween * Mathf.PI; // lerp based on f(x) = sin(x)
         transform.position = Vector3.Lerp(prevCube, nextCube, Mathf.Sin(lerpVal / 2));
         transform.localScale = Vector3.Lerp(initialSize, stretchSize, Mathf.Sin(lerpVal));
 

@@ -56,11 +56,18 @@ public class GameTests {
         var transform = Player.transform;
         Press(0, ("Horizontal", 1f));
         var widest = 1f;
+        var beforeLock = transform.position;
+        var scaleBeforeLock = transform.localScale;
         for (var i = 0; i < 50 && transform.position != target; i++) {
+            beforeLock = transform.position;
+            scaleBeforeLock = transform.localScale;
             Application.RunFrame();
             widest = Math.Max(widest, transform.localScale.x);
         }
         Assert.True(widest > 1f);
+        // The step before lock has eased onto the target and shrunk back.
+        Assert.InRange(beforeLock.x, 2.9f, 3f);
+        Assert.True(scaleBeforeLock.x < 2f);
         Assert.Equal(target, transform.position);
         Assert.Equal(new Vector3(1f, 1f, 1f), transform.localScale);
         Press(50, ("Vertical", 1f));
