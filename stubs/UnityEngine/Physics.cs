@@ -22,14 +22,15 @@ public static class Physics {
         hitInfo = new RaycastHit();
         var nearest = maxDistance;
         foreach (var box in All<Collider>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0)) {
+            Vector3 min = box.min, max = box.max;
             float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
             for (var i = 0; i < 3; i++) {
                 if (direction[i] == 0f) {
-                    if (origin[i] < box.min[i] || origin[i] > box.max[i])
+                    if (origin[i] < min[i] || origin[i] > max[i])
                         exit = float.NegativeInfinity;
                 } else {
-                    var a = (box.min[i] - origin[i]) / direction[i];
-                    var b = (box.max[i] - origin[i]) / direction[i];
+                    var a = (min[i] - origin[i]) / direction[i];
+                    var b = (max[i] - origin[i]) / direction[i];
                     enter = Math.Max(enter, Math.Min(a, b));
                     exit = Math.Min(exit, Math.Max(a, b));
                 }
