@@ -166,12 +166,12 @@ public class PlayerStretch : MonoBehaviour {
 
     bool HasGoodInput(int[] input)
     {
-        var one = 0;
+        var num = 0; // number of inputs
         for (var i = 0; i < input.Length; i++) {
             if (input[i] != 0)
-                ++one;
+                ++num;
         }
-        return one == 1; // return True if only one axis input
+        return num == 1; // return True if only one axis input
     }
 
     // ********************
