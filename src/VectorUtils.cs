@@ -72,15 +72,15 @@ public class VectorUtils
 
     public static bool IsCardinal(Vector3 vec, float thrs = 0.1f)
     {
-        int numUnder = 0;
+        int numOver = 0;
         for (var i = 0; i < 3; i++) {
             // True only when exactly one component is at or beyond thrs in magnitude; (0.5, 0.05,
             // 0) counts, (0.5, 0.5, 0) does not.
             bool isUnderThrs = (-1f * thrs < vec[i]) && (vec[i] < thrs);
             if (!isUnderThrs) {
-                ++numUnder;
+                ++numOver;
             }
         }
-        return numUnder == 1;
+        return numOver == 1;
     }
 }
